@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+
+namespace BrameVan
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Form_PTZ_DevicesOptions oForm = new Form_PTZ_DevicesOptions();
+            oForm.SetPTZ_Options += (sDisplayName, sPC_RS232_PortName, sioHandshake) =>
+                Console.WriteLine("{0}, {1}, {2}", sDisplayName, sPC_RS232_PortName, sioHandshake);
+            Application.Run(oForm);
+        }
+    }
+}
