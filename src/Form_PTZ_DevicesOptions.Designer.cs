@@ -95,6 +95,7 @@ namespace BrameVan
                 string s1 = oRegistryKey.GetValue(j).ToString();
                 this.comboBox_PC_RS232_Port_Name.Items.Add(s1);
             }
+            if (oRegistryKey != null) oRegistryKey.Close();
 
             comboBox_Handshake.Items.Add("None");
             comboBox_Handshake.Items.Add("XON / XOFF");
@@ -120,8 +121,8 @@ namespace BrameVan
             string iPC_RS232_PortName = "";
             string sDisplayName = "";
 
-            if (this.textBox_PC_PTZ_RS232_address.Text.Length > 0)
-                iPC_RS232_address = Convert.ToInt16(this.textBox_PC_PTZ_RS232_address.Text);
+            if (this.textBox_PC_PTZ_RS232_address.Text.Length > 0 && !int.TryParse(this.textBox_PC_PTZ_RS232_address.Text, out iPC_RS232_address))
+                iPC_RS232_address = 1;
             if (this.textBox_DisplayName.Text.Length > 0)
                 sDisplayName = this.textBox_DisplayName.Text;            
             if (comboBox_PC_RS232_Port_Name.SelectedItem != null)
@@ -137,6 +138,7 @@ namespace BrameVan
             if (iIPC_RS485_address < 0 || iIPC_RS485_address > 255) iIPC_RS485_address = 1;
             if (iIPC_RS232_address < 0 || iIPC_RS232_address > 255) iIPC_RS232_address = 1;
             if (iPC_RS232_address < 0 || iPC_RS232_address > 255) iPC_RS232_address = 1;
+            this.m_iPC_RS232_address = iPC_RS232_address;
             
 
             _Delegate_SetPTZ_Options(sDisplayName, iPC_RS232_PortName, this.m_sioHandshake);

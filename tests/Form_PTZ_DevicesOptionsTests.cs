@@ -65,15 +65,19 @@ namespace BrameVan.Tests
             Find<TextBox>(oForm, "textBox_DisplayName").Text = "Cam 2";
             Find<ComboBox>(oForm, "comboBox_PC_RS232_Port_Name").SelectedItem = "COM1";
             Find<ComboBox>(oForm, "comboBox_Handshake").SelectedIndex = 1;
+            Find<TextBox>(oForm, "textBox_PC_PTZ_RS232_address").Text = "12";
             Find<Button>(oForm, "button_Save").PerformClick();
 
             Assert.Equal(new[] { "Cam 2|COM1|XOnXOff" }, m_lSaved);
+            Assert.Equal(12, oForm.m_iPC_RS232_address);
             Assert.True(oForm.IsDisposed);
 
             oForm = Open();
             Find<TextBox>(oForm, "textBox_DisplayName").Text = "";
+            Find<TextBox>(oForm, "textBox_PC_PTZ_RS232_address").Text = "99999";
             Find<Button>(oForm, "button_Save").PerformClick();
             Assert.Equal("|COM3|RequestToSend", m_lSaved[1]);
+            Assert.Equal(1, oForm.m_iPC_RS232_address);
         }
 
         [Fact]
