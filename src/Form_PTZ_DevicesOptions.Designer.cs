@@ -86,14 +86,13 @@ namespace BrameVan
             string SubKey = "HARDWARE\\DEVICEMAP\\SERIALCOMM\\";
 
             RegistryKey oRegistryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(SubKey);
-            string[] sSubKeyName = oRegistryKey != null ? oRegistryKey.GetValueNames() : new string[0];
+            string[] sValueNames = oRegistryKey != null ? oRegistryKey.GetValueNames() : new string[0];
 
             // PC Port List
             this.comboBox_PC_RS232_Port_Name.Items.Clear();
-            foreach (string j in sSubKeyName)
+            foreach (string sValueName in sValueNames)
             {
-                string s1 = oRegistryKey.GetValue(j).ToString();
-                this.comboBox_PC_RS232_Port_Name.Items.Add(s1);
+                this.comboBox_PC_RS232_Port_Name.Items.Add(oRegistryKey.GetValue(sValueName).ToString());
             }
             if (oRegistryKey != null) oRegistryKey.Close();
 
