@@ -117,7 +117,7 @@ namespace BrameVan
             int iIPC_RS485_address = 1;
             int iIPC_RS232_address = 1;
             int iPC_RS232_address = 1;
-            string iPC_RS232_PortName = "";
+            string sPC_RS232_PortName = "";
             string sDisplayName = "";
 
             if (this.textBox_PC_PTZ_RS232_address.Text.Length > 0 && !int.TryParse(this.textBox_PC_PTZ_RS232_address.Text, out iPC_RS232_address))
@@ -125,7 +125,7 @@ namespace BrameVan
             if (this.textBox_DisplayName.Text.Length > 0)
                 sDisplayName = this.textBox_DisplayName.Text;            
             if (comboBox_PC_RS232_Port_Name.SelectedItem != null)
-                iPC_RS232_PortName = comboBox_PC_RS232_Port_Name.SelectedItem.ToString();            
+                sPC_RS232_PortName = comboBox_PC_RS232_Port_Name.SelectedItem.ToString();            
             
             if (comboBox_Handshake.SelectedItem != null)
                 m_sioHandshake = (Handshake)comboBox_Handshake.SelectedIndex;
@@ -140,7 +140,7 @@ namespace BrameVan
             this.m_iPC_RS232_address = iPC_RS232_address;
             
 
-            _Delegate_SetPTZ_Options(sDisplayName, iPC_RS232_PortName, this.m_sioHandshake);
+            _Delegate_SetPTZ_Options(sDisplayName, sPC_RS232_PortName, this.m_sioHandshake);
             this.Close();
 
 
