@@ -153,22 +153,22 @@ namespace BrameVan
 
         private void textBox_IPC_PTZ_RS485_address_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 8) return;
-            if ((e.KeyChar < 48) || (e.KeyChar > 57))
+            if (e.KeyChar == '\b') return;
+            if ((e.KeyChar < '0') || (e.KeyChar > '9'))
                 e.Handled = true;
         }
 
         private void textBox_IPC_PTZ_RS232_address_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 8) return;
-            if ((e.KeyChar < 48) || (e.KeyChar > 57))
+            if (e.KeyChar == '\b') return;
+            if ((e.KeyChar < '0') || (e.KeyChar > '9'))
                 e.Handled = true;
         }
 
         private void textBox_PC_PTZ_RS232_address_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 8) return;
-            if ((e.KeyChar < 48) || (e.KeyChar > 57))
+            if (e.KeyChar == '\b') return;
+            if ((e.KeyChar < '0') || (e.KeyChar > '9'))
                 e.Handled = true;
         }
 
